@@ -462,7 +462,7 @@ public class GestureRobotScript : MonoBehaviour
 		HintLabel.text = string.Empty;
 	}
 
-	private void DisableUltraSoundHint()
+	public void DisableUltraSoundHint()
 	{
 		GameObject.Destroy(HintLabel.gameObject.GetComponent<TypewriterEffect>());
 		ultraSoundAnimator.SetBool("show_hint", false);

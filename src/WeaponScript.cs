@@ -75,6 +75,18 @@ public class WeaponScript : MonoBehaviour {
 		}
 	}
 	
+	public float ShowCooldown{
+		get{
+			return shootCooldown;
+		}
+	}
+	
+	public float GetFullCooldown{
+		get{
+			return shootingRate;
+		}
+	}
+	
 	public virtual bool CanAttack{
 		get{
 			return shootCooldown <= 0;

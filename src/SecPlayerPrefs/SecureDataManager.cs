@@ -6,8 +6,8 @@ using System.IO;
 namespace SecPlayerPrefs
 {
     /// <summary>
-    /// Loads once when constructed and keeps that object. Save writes the object it is given but
-    /// does not replace the kept one that Get returns.
+    /// Loads once when constructed and keeps that object. Save writes the object it is given and
+    /// keeps it as the one that Get returns.
     /// </summary>
     public class SecureDataManager<T> where T : new()
     {
@@ -40,6 +40,7 @@ namespace SecPlayerPrefs
 
         public void Save(T stats)
         {
+            this.stats = stats;
             string xmlString = SerializeObject(stats);
             SecurePlayerPrefs.SetString(key, xmlString);
             // Writes to storage at once on every call.
