@@ -144,7 +144,7 @@ public class Scene
 	static GameObject Piece(string name)
 	{
 		SpriteRenderer sprite = Add<SpriteRenderer>(name, null);
-		sprite.bounds.size = new Vector3(0.5f, 0.2f, 0);
+		sprite.bounds = new Bounds { size = new Vector3(0.5f, 0.2f, 0) };
 		sprite.gameObject.SetActive(false);
 		return sprite.gameObject;
 	}

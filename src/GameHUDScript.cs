@@ -83,6 +83,7 @@ public class GameHUDScript : MonoBehaviour
 	Vector2 completeProgress;
     float lvlProgress;
     float lastLvlProgress;
+    float lvlProgressTarget;
     float lvlProgressValueChangeTimer;
 
     public UILabel HpLabel;
@@ -341,11 +342,12 @@ public class GameHUDScript : MonoBehaviour
 
 		completeProgress = generatorScript.GetLevelCompletePercent();
         // Progress is compared as a fraction of x over y, so a y of zero yields a non-finite
-        // ratio. A new animation starts only when the stored last value falls below the current
-        // ratio.
-        if (lastLvlProgress < (completeProgress.x/completeProgress.y))
+        // ratio. A new animation starts only when the current ratio rises above the one the last
+        // animation set out for, and it starts from where the bar stands.
+        if (lvlProgressTarget < (completeProgress.x/completeProgress.y))
         {
-            lastLvlProgress = LevelProgress.value;
+            lvlProgressTarget = completeProgress.x/completeProgress.y;
+            lastLvlProgress = lvlProgress = LevelProgress.value;
             lvlProgressValueChangeTimer = LvlProgressIncreaseTime;
 			levelProgressLabel.text = completeProgress.x + "/" + completeProgress.y;
         }

@@ -46,8 +46,8 @@ public class GetEnergyDialog : BaseUIMenu
 					// Only a finished video is rewarded.
 					if (result == ShowResult.Finished)
 					{
-						// reward them.
-						int reward = Random.Range(minAdsRevard, maxAdsRevard);
+						// reward them; the int Range leaves out its upper bound, so it is raised by 1.
+						int reward = Random.Range(minAdsRevard, maxAdsRevard + 1);
 						energyEarnedMenu.SetEarnedEnergyAmount(reward);
 						energyEarnedMenu.Show();
 						UpgradeMenu.Refresh();

@@ -144,11 +144,11 @@ public class WeaponLaserScript : MonoBehaviour
 				start.transform.localPosition = Vector2.zero;			
 				start.transform.localScale = new Vector3(1,1,0);
 				
+				// Turned on before the width is read, as an inactive renderer's bounds are empty.
+				start.SetActive(true);
 				startSpriteTrueWidth = start.GetComponent<Renderer>().bounds.size.x;
 				
 				start.transform.rotation = gameObject.transform.rotation;
-				
-				start.SetActive(true);
 			}
 			if(!middle.activeSelf)
 			{

@@ -16,7 +16,7 @@ public class EnergyTests : SceneTest
 
 		Advertisement.readyPlacement = "rewardedVideo";
 		Advertisement.nextResult = ShowResult.Finished;
-		dialog.maxAdsRevard = dialog.minAdsRevard + 1;
+		dialog.maxAdsRevard = dialog.minAdsRevard;
 		dialog.Show();
 		Assert.True(dialog.showAdvButton.activeSelf);
 		dialog.ShowAdv();

@@ -30,10 +30,17 @@ namespace UnityEngine
 	{
 	}
 
-	/// <summary>The scene sets bounds to the sprite's size.</summary>
+	/// <summary>The scene sets bounds to the sprite's size. As in Unity, an inactive object's
+	/// bounds are empty.</summary>
 	public class Renderer : Component
 	{
-		public Bounds bounds;
+		Bounds size;
+
+		public Bounds bounds
+		{
+			get { return gameObject.activeInHierarchy ? size : new Bounds(); }
+			set { size = value; }
+		}
 	}
 
 	public class SpriteRenderer : Renderer
