@@ -59,7 +59,7 @@ public class GameHUDScript : MonoBehaviour
     public float LvlProgressIncreaseTime = 0.3f;
 
     float shieldCooldownTime;
-    float temp;
+    float cooldownFill;
 
     private bool isShieldCooldown = true;
     private bool isFlameCooldown = true;
@@ -375,9 +375,9 @@ public class GameHUDScript : MonoBehaviour
         // cleared, and the state check runs again 0.1 s later.
         if (isShieldCooldown)
         {
-            temp = 1f - (shieldScript.ShowCooldown/shieldCooldownTime);
-            shieldCooldownProgressSprite.fillAmount = temp;
-            if (temp >= 1f)
+            cooldownFill = 1f - (shieldScript.ShowCooldown/shieldCooldownTime);
+            shieldCooldownProgressSprite.fillAmount = cooldownFill;
+            if (cooldownFill >= 1f)
             {
                 shieldCooldownCircle.isEnabled = true;
                 isShieldCooldown = false;
@@ -387,9 +387,9 @@ public class GameHUDScript : MonoBehaviour
 
         if (isLaserCooldown)
         {
-            temp = 1f - (littleLaserScript.ShowCooldown/lLaserCooldownTime);
-            lLaserCooldownProgressSprite.fillAmount = temp;
-            if (temp >= 1f)
+            cooldownFill = 1f - (littleLaserScript.ShowCooldown/lLaserCooldownTime);
+            lLaserCooldownProgressSprite.fillAmount = cooldownFill;
+            if (cooldownFill >= 1f)
             {
                 lLaserCooldownCircle.isEnabled = true;
                 isLaserCooldown = false;
@@ -399,10 +399,10 @@ public class GameHUDScript : MonoBehaviour
 
         if (isFlameCooldown)
         { 
-            temp = 0;
-            temp = 1f - (flamethrowerScript.ShowCooldown/flameThrowerCooldownTime);
-            flameThrowerProgressSprite.fillAmount = temp;
-            if (temp >= 1f)
+            cooldownFill = 0;
+            cooldownFill = 1f - (flamethrowerScript.ShowCooldown/flameThrowerCooldownTime);
+            flameThrowerProgressSprite.fillAmount = cooldownFill;
+            if (cooldownFill >= 1f)
             {
                 flameThrowerCooldownCircle.isEnabled = true;
                 isFlameCooldown = false;
@@ -411,9 +411,9 @@ public class GameHUDScript : MonoBehaviour
         }
         if (isMachGunCooldown)
         {
-            temp = 1f - machineGunScript.ShowCooldown/machineGunCooldownTime;
-            machGunProgressSprite.fillAmount = temp;
-            if (temp >= 1f)
+            cooldownFill = 1f - machineGunScript.ShowCooldown/machineGunCooldownTime;
+            machGunProgressSprite.fillAmount = cooldownFill;
+            if (cooldownFill >= 1f)
             {
                 machGunCooldownCircle.isEnabled = true;
                 isMachGunCooldown = false;
@@ -422,12 +422,12 @@ public class GameHUDScript : MonoBehaviour
         }
         if (isRocketCooldown)
         {
-            temp = 1f - rocketLauncherScript.ShowCooldown/rocketCooldownTime;
-            rocketProgressSprite.fillAmount = temp;
+            cooldownFill = 1f - rocketLauncherScript.ShowCooldown/rocketCooldownTime;
+            rocketProgressSprite.fillAmount = cooldownFill;
             // Unlike the other weapons, the rocket button is only re-enabled and its flag cleared
             // while the circle is still disabled. An already enabled circle stays in cooldown
             // tracking.
-            if (!rocketCooldownCircle.isEnabled && temp >= 1.0f)
+            if (!rocketCooldownCircle.isEnabled && cooldownFill >= 1.0f)
             {
                 rocketCooldownCircle.isEnabled = true;
                 isRocketCooldown = false;
@@ -436,9 +436,9 @@ public class GameHUDScript : MonoBehaviour
         }
         if (isUberLaserCooldown)
         {
-            temp = 1f - uberLaserScript.ShowCooldown/uberLaserCooldownTime;
-            uLaserProgressSprite.fillAmount = temp;
-            if (temp >= 1f)
+            cooldownFill = 1f - uberLaserScript.ShowCooldown/uberLaserCooldownTime;
+            uLaserProgressSprite.fillAmount = cooldownFill;
+            if (cooldownFill >= 1f)
             {
                 uLaserCooldownCircle.isEnabled = true;
                 isUberLaserCooldown = false;
@@ -447,9 +447,9 @@ public class GameHUDScript : MonoBehaviour
         }
         if (isUltraSoundCooldown)
         {
-            temp = 1f - ultraSoundBeamScript.ShowCooldown/ultraSoundCooldownTime;
-            ultraSoundProgressSprite.fillAmount = temp;
-            if (temp >= 1f)
+            cooldownFill = 1f - ultraSoundBeamScript.ShowCooldown/ultraSoundCooldownTime;
+            ultraSoundProgressSprite.fillAmount = cooldownFill;
+            if (cooldownFill >= 1f)
             {
                 ultraSoundCooldownCirclel.isEnabled = true;
                 isUltraSoundCooldown = false;
@@ -458,9 +458,9 @@ public class GameHUDScript : MonoBehaviour
         }
         if (isDrillCooldown)
         {
-            temp = 1f - drillScript.ShowCooldown / drillCooldownTime;
-            drillProgressSprite.fillAmount = temp;
-            if (temp >= 1f)
+            cooldownFill = 1f - drillScript.ShowCooldown / drillCooldownTime;
+            drillProgressSprite.fillAmount = cooldownFill;
+            if (cooldownFill >= 1f)
             {
                 drillCooldownCircle.isEnabled = true;
                 isDrillCooldown = false;

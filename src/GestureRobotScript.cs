@@ -29,7 +29,7 @@ public class GestureRobotScript : MonoBehaviour
 	public Animator ultraSoundAnimator;
 
 	private bool pyroAchievementUnlocked;
-	private bool machHunUnlocked;
+	private bool machGunUnlocked;
 	private bool rocketUnlocked;
 	private bool shieldUnlocked;
 	private bool laserUnlocked;
@@ -42,7 +42,7 @@ public class GestureRobotScript : MonoBehaviour
 	private int shieldActivationCount;
 	private int laserShotsCount;
 	private int drillShotsCount;
-	private int totoalGesturesCount;
+	private int totalGesturesCount;
 
 	// Use this for initialization
 	void Start()
@@ -50,7 +50,7 @@ public class GestureRobotScript : MonoBehaviour
 		playerScript = robot.GetComponent<PlayerScript>();
 
 		pyroAchievementUnlocked = SecurePlayerPrefs.HasKey("pyro_achievement_unlocked");
-		machHunUnlocked = SecurePlayerPrefs.HasKey("mach_gun_achievement_unlocked");
+		machGunUnlocked = SecurePlayerPrefs.HasKey("mach_gun_achievement_unlocked");
 		rocketUnlocked = SecurePlayerPrefs.HasKey("rocket_achievement_unlocked");
 		shieldUnlocked = SecurePlayerPrefs.HasKey("shield_achievement_unlocked");
 		laserUnlocked = SecurePlayerPrefs.HasKey("laser_achievement_unlocked");
@@ -67,7 +67,7 @@ public class GestureRobotScript : MonoBehaviour
 			}
 		}
 
-		if (!machHunUnlocked) 
+		if (!machGunUnlocked) 
 		{
 			if (SecurePlayerPrefs.HasKey("mach_gun_shots_count")) 
 			{
@@ -111,7 +111,7 @@ public class GestureRobotScript : MonoBehaviour
 		{
 			if (SecurePlayerPrefs.HasKey("all_gestures_count")) 
 			{
-				totoalGesturesCount = SecurePlayerPrefs.GetInt ("all_gestures_count");
+				totalGesturesCount = SecurePlayerPrefs.GetInt ("all_gestures_count");
 			}
 		}
 	}
@@ -143,8 +143,8 @@ public class GestureRobotScript : MonoBehaviour
 		// score.
 		if (!maraphonUnlocked) 
 		{
-			totoalGesturesCount++;
-			if (totoalGesturesCount >= 10000) 
+			totalGesturesCount++;
+			if (totalGesturesCount >= 10000) 
 			{
 				// Unlocks only on iOS or Android with the game service connected. Otherwise the
 				// flag is not saved, and a later gesture tries again.
@@ -277,7 +277,7 @@ public class GestureRobotScript : MonoBehaviour
 		{
 			playerScript.ShootMachinegun();
 
-			if (!machHunUnlocked) 
+			if (!machGunUnlocked) 
 			{
 				machGunShotsCount++;
 				if (machGunShotsCount >= 200) 
@@ -367,7 +367,7 @@ public class GestureRobotScript : MonoBehaviour
 	/// </summary>
 	void OnDestroy()
 	{
-		SecurePlayerPrefs.SetInt ("all_gestures_count", totoalGesturesCount);
+		SecurePlayerPrefs.SetInt ("all_gestures_count", totalGesturesCount);
 		SecurePlayerPrefs.SetInt ("laser_shots_count", laserShotsCount);
 		SecurePlayerPrefs.SetInt ("flamethrower_shots_count", flameThrowerShotsCount);
 		SecurePlayerPrefs.SetInt ("shield_activation_count", shieldActivationCount);
