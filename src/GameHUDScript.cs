@@ -399,7 +399,6 @@ public class GameHUDScript : MonoBehaviour
 
         if (isFlameCooldown)
         { 
-            cooldownFill = 0;
             cooldownFill = 1f - (flamethrowerScript.ShowCooldown/flameThrowerCooldownTime);
             flameThrowerProgressSprite.fillAmount = cooldownFill;
             if (cooldownFill >= 1f)

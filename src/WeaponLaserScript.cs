@@ -163,13 +163,13 @@ public class WeaponLaserScript : MonoBehaviour
 			
 			// Raycast
 			float laserSize = maxLaserSize;
-			Vector2 direction = (Vector2)transform.right;			
+			Vector2 direction = transform.right;			
 			// Only layers in layerMask stop the beam. With no hit, it keeps its full maxLaserSize
 			// length and no end piece.
 			RaycastHit2D hit = Physics2D.Raycast(transform.position, direction, maxLaserSize, layerMask.value);
 			if(hit.collider != null)
 			{
-				laserSize = Vector2.Distance(hit.point, (Vector2)start.transform.position);
+				laserSize = Vector2.Distance(hit.point, start.transform.position);
 				
 				if(!end.activeSelf)
 				{

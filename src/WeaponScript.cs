@@ -68,7 +68,7 @@ public class WeaponScript : MonoBehaviour {
 				MoveScript move = shotTransform.gameObject.GetComponent<MoveScript>();
 				if(move != null)
 				{
-					move.direction = (Vector2)transform.right;
+					move.direction = transform.right;
 					move.ResetSpeed();
 				}
 			}		

@@ -34,8 +34,7 @@ namespace SecPlayerPrefs
             }
             string xmlString = SecurePlayerPrefs.GetString(key);
             // Stored text that is not valid XML for T throws here, and so from the constructor.
-            T obj = DeserializeObject(xmlString);
-            return obj;
+            return DeserializeObject(xmlString);
         }
 
         public void Save(T stats)
@@ -52,16 +51,13 @@ namespace SecPlayerPrefs
         /// </summary>
         private string SerializeObject(T pObject)
         {
-            string XmlizedString = null;
             MemoryStream memoryStream = new MemoryStream();
             XmlSerializer xs = new XmlSerializer(typeof(T));
             // Encoding.UTF8 writes a byte order mark, which GetString keeps as a leading
             // character. Loading turns the text back into bytes, so it reads it again.
             XmlTextWriter xmlTextWriter = new XmlTextWriter(memoryStream, Encoding.UTF8);
             xs.Serialize(xmlTextWriter, pObject);
-            memoryStream = (MemoryStream)xmlTextWriter.BaseStream;
-            XmlizedString = UTF8ByteArrayToString(memoryStream.ToArray());
-            return XmlizedString;
+            return UTF8ByteArrayToString(memoryStream.ToArray());
         }
 
         /// <summary>
@@ -82,15 +78,13 @@ namespace SecPlayerPrefs
         private static string UTF8ByteArrayToString(byte[] characters)
         {
             UTF8Encoding encoding = new UTF8Encoding();
-            string constructedString = encoding.GetString(characters);
-            return (constructedString);
+            return encoding.GetString(characters);
         }
 
         private static byte[] StringToUTF8ByteArray(string pXmlString)
         {
             UTF8Encoding encoding = new UTF8Encoding();
-            byte[] byteArray = encoding.GetBytes(pXmlString);
-            return byteArray;
+            return encoding.GetBytes(pXmlString);
         }
     }
 }
