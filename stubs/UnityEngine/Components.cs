@@ -34,12 +34,12 @@ namespace UnityEngine
 	/// bounds are empty.</summary>
 	public class Renderer : Component
 	{
-		Bounds size;
+		Bounds spriteBounds;
 
 		public Bounds bounds
 		{
-			get { return gameObject.activeInHierarchy ? size : new Bounds(); }
-			set { size = value; }
+			get { return gameObject.activeInHierarchy ? spriteBounds : new Bounds(); }
+			set { spriteBounds = value; }
 		}
 	}
 
